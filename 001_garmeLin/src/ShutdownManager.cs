@@ -29,6 +29,14 @@ namespace garmeLin
             shutdowning = 3
         }
 
+        /// <summary>
+        /// States of onStateChange by name
+        /// </summary>
+        public static class Commands
+        {
+            public const int Timer = 1;
+        }
+
         #region Static Fields
         private static volatile state _state;                 // состояние процесса
         public static bool shutdown_aftertime;           // закрывать ОС после

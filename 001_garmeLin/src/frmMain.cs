@@ -15,6 +15,7 @@ using System.Text;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
+using Ups_Service;
 
 namespace garmeLin
 {
@@ -1645,6 +1646,8 @@ namespace garmeLin
         private void frmMain_Load(object sender, EventArgs e)
         {
             updateMessages();
+            // the constructor's setVisualMode ran before the window existed, so the first mode is shown here
+            setVisualMode(Global.connect);
         }                                   
 
         private void timerService_Tick(object sender, EventArgs e)

@@ -17,8 +17,8 @@ namespace Ups_Service
     ///   4096 model name (16 ASCII)   4112 serial number (6 ASCII)   4118 software version x100
     ///   NominalRegisters (SNOM), RS485Registers (RS485) and TimeRegisters (TIME) below
     /// The status block is read as 38 bytes at 4198 (offsets from 4198):
-    ///   0 mode letter (Messages.getMode)   2 output voltage x10   4 output frequency x10
-    ///   6 output current x10   8 full power VA   10 active power W   12 radiator temperature x10
+    ///   0 mode letter (Messages.getMode)   4 output frequency x10   6 output current x10
+    ///   8 full power VA   10 active power W   12 radiator temperature x10
     ///   16 output on (register 4214, written by POWERON/POWEROFF)
     ///   18..26 warning bits: bit i of byte 18 + i/8 is Messages.getWarning(i), i below 70
     ///   28..29 fault bits (StatusFaults)
@@ -147,8 +147,8 @@ namespace Ups_Service
 
         /// <summary>
         /// Raises the warnings and faults that changed since the last status and keeps the mode for
-        /// sendNewMode. Returns output voltage;frequency;current;full power;active power;radiator
-        /// temperature;output on.
+        /// sendNewMode. Returns output frequency;current;full power;active power;radiator
+        /// temperature.
         /// </summary>
         public static string parseStatusRegister(byte[] b)
         {
@@ -180,8 +180,7 @@ namespace Ups_Service
             }
             _faultBits = faultBits;
 
-            return string.Join(";", tenths(b, 2), tenths(b, 4), tenths(b, 6),
-                b[8] * 256 + b[9], b[10] * 256 + b[11], tenths(b, 12), b[16]);
+            return string.Join(";", tenths(b, 4), tenths(b, 6), b[8] * 256 + b[9], b[10] * 256 + b[11], tenths(b, 12));
         }
 
         // sends the mode text and the RAWMODE letter when the mode changed

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO.Pipes;
+using System.Threading;
+
+namespace garmeLin
+{
+    /// <summary>
+    /// The agent's end of the channel to the service: the pipe and frames of Ups_Service.ServiceAdapter,
+    /// whose ResponseInit and ResponseCmd are InitAns and CmdAns here.
+    /// </summary>
+    public static class ServiceAdapter
+    {
+        public enum Commands
+        {
+            None = 0,
+            Init = 1,
+            Req = 2,
+            Cmd = 3,
+            InitAns = 4,
+            ReqAns = 5,
+            CmdAns = 6,
+            Stop = 7
+        }
+
+        static NamedPipeClientStream _pipe = null;
+        static volatile bool _connected = false;
+        static readonly object _writeLocker = new object();
+        static readonly Queue<KeyValuePair<Commands, string>> _answers = new Queue<KeyValuePair<Commands, string>>();
+
+        public static bool isConnected
+        {
+            get { return _connected; }
+        }
+
+        // connects to the service; isConnected tells whether it worked
+        public static void Init()
+        {
+            Close();
+            NamedPipeClientStream pipe = new NamedPipeClientStream(".", Ups_Service.ServiceAdapter.PipeName, PipeDirection.InOut);
+            try
+            {
+                pipe.Connect(1000);
+            }
+            catch (Exception)
+            {
+                // the service is not running: the caller tries again later
+                pipe.Dispose();
+                return;
+            }
+            _pipe = pipe;
+            _connected = true;
+            new Thread(() => ReadThread(pipe)) { IsBackground = true }.Start();
+        }
+
+        static void ReadThread(NamedPipeClientStream pipe)
+        {
+            try
+            {
+                int cmd;
+                string text;
+                while (Ups_Service.ServiceAdapter.ReadFrame(pipe, out cmd, out text))
+                {
+                    lock (_answers)
+                    {
+                        _answers.Enqueue(new KeyValuePair<Commands, string>((Commands)cmd, text));
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.debugError(ex, "ServiceAdapter.ReadThread");
+            }
+            if (_pipe == pipe)
+                _connected = false;
+        }
+
+        public static void Send(Commands cmd, string text = null)
+        {
+            NamedPipeClientStream pipe = _pipe;
+            if (pipe == null || !_connected)
+                return;
+            try
+            {
+                lock (_writeLocker)
+                {
+                    Ups_Service.ServiceAdapter.WriteFrame(pipe, (int)cmd, text);
+                }
+            }
+            catch (Exception ex)
+            {
+                _connected = false;
+                Log.debugError(ex, "ServiceAdapter.Send");
+            }
+        }
+
+        public static bool Read(out Commands cmd, out string text)
+        {
+            lock (_answers)
+            {
+                if (_answers.Count > 0)
+                {
+                    KeyValuePair<Commands, string> answer = _answers.Dequeue();
+                    cmd = answer.Key;
+                    text = answer.Value;
+                    return true;
+                }
+            }
+            cmd = Commands.None;
+            text = null;
+            return false;
+        }
+
+        public static void Close()
+        {
+            _connected = false;
+            NamedPipeClientStream pipe = _pipe;
+            _pipe = null;
+            if (pipe != null)
+                pipe.Dispose();
+            lock (_answers)
+            {
+                _answers.Clear();
+            }
+        }
+    }
+}
