@@ -12,7 +12,7 @@ exec unshare -m sh -c '
     real=$(mktemp -d)
     mount --rbind /dev "$real"
     mount -t tmpfs -o mode=755 tmpfs /dev
-    for node in null zero full random urandom tty ptmx; do
+    for node in null zero full random urandom tty; do
         touch "/dev/$node"
         mount --bind "$real/$node" "/dev/$node"
     done
@@ -21,6 +21,7 @@ exec unshare -m sh -c '
     mount -t tmpfs -o mode=1777 tmpfs /dev/shm
     umount -l "$real"
     rmdir "$real"
+    ln -s pts/ptmx /dev/ptmx
     ln -s /proc/self/fd /dev/fd
     ln -s "$UPS_PORT_LINK" /dev/ttyUSB0
     exec "$@"' masked-dev "$@"

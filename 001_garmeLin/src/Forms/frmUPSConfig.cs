@@ -33,9 +33,10 @@ namespace garmeLin.Forms
             "Время перезапуска", "Время сна", "Время пробуждения" };
         static readonly int[] upsRegisters = Parser.NominalRegisters.Concat(Parser.RS485Registers).Concat(Parser.TimeRegisters).ToArray();
 
-        readonly TextBox[] upsBoxes;
+        internal readonly TextBox[] upsBoxes;
         readonly CheckBox checkAfterTime, checkLowLevel, checkUps, checkAllowShutdown, checkAllowAlarm, checkAllowBypass;
-        readonly TextBox boxTime, boxBatteryVoltage, boxUpsTime, boxFileName, boxFileTimeout, boxWarning, boxWarningRepeat, boxType;
+        internal readonly TextBox boxTime;
+        readonly TextBox boxBatteryVoltage, boxUpsTime, boxFileName, boxFileTimeout, boxWarning, boxWarningRepeat, boxType;
 
         public frmUPSConfig()
         {
