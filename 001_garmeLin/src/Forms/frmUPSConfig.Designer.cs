@@ -5,8 +5,8 @@ namespace garmeLin.Forms
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.GroupBox groupBoxUps;
         private System.Windows.Forms.GroupBox groupBoxShutdown;
-        private System.Windows.Forms.PictureBox pictureBoxOK;
-        private System.Windows.Forms.PictureBox pictureBoxApply;
+        private System.Windows.Forms.Button buttonOK;
+        private System.Windows.Forms.Button buttonApply;
 
         protected override void Dispose(bool disposing)
         {
@@ -22,10 +22,8 @@ namespace garmeLin.Forms
         {
             this.groupBoxUps = new System.Windows.Forms.GroupBox();
             this.groupBoxShutdown = new System.Windows.Forms.GroupBox();
-            this.pictureBoxOK = new System.Windows.Forms.PictureBox();
-            this.pictureBoxApply = new System.Windows.Forms.PictureBox();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxOK)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxApply)).BeginInit();
+            this.buttonOK = new System.Windows.Forms.Button();
+            this.buttonApply = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // groupBoxUps
@@ -42,39 +40,32 @@ namespace garmeLin.Forms
             this.groupBoxShutdown.Size = new System.Drawing.Size(342, 400);
             this.groupBoxShutdown.Text = "Завершение работы ОС";
             // 
-            // pictureBoxOK
+            // buttonOK
             // 
-            this.pictureBoxOK.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBoxOK.Image = global::garmeLin.Properties.Resources.OK1;
-            this.pictureBoxOK.Location = new System.Drawing.Point(577, 633);
-            this.pictureBoxOK.Name = "pictureBoxOK";
-            this.pictureBoxOK.Size = new System.Drawing.Size(131, 29);
-            this.pictureBoxOK.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBoxOK.Click += new System.EventHandler(this.pictureBoxOK_Click);
-            this.pictureBoxOK.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pictureBoxOK_MouseDown);
-            this.pictureBoxOK.MouseEnter += new System.EventHandler(this.pictureBoxOK_MouseEnter);
-            this.pictureBoxOK.MouseLeave += new System.EventHandler(this.pictureBoxOK_MouseLeave);
+            this.buttonOK.BackgroundImage = global::garmeLin.Properties.Resources.OK1;
+            this.buttonOK.Location = new System.Drawing.Point(577, 424);
+            this.buttonOK.Name = "buttonOK";
+            this.buttonOK.Size = new System.Drawing.Size(131, 29);
+            this.buttonOK.Text = "OK";
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
             // 
-            // pictureBoxApply
+            // buttonApply
             // 
-            this.pictureBoxApply.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBoxApply.Image = global::garmeLin.Properties.Resources.primenit1;
-            this.pictureBoxApply.Location = new System.Drawing.Point(440, 633);
-            this.pictureBoxApply.Name = "pictureBoxApply";
-            this.pictureBoxApply.Size = new System.Drawing.Size(131, 29);
-            this.pictureBoxApply.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBoxApply.Click += new System.EventHandler(this.pictureBoxApply_Click);
-            this.pictureBoxApply.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pictureBoxApply_MouseDown);
-            this.pictureBoxApply.MouseEnter += new System.EventHandler(this.pictureBoxApply_MouseEnter);
-            this.pictureBoxApply.MouseLeave += new System.EventHandler(this.pictureBoxApply_MouseLeave);
+            this.buttonApply.BackgroundImage = global::garmeLin.Properties.Resources.primenit1;
+            this.buttonApply.Location = new System.Drawing.Point(440, 424);
+            this.buttonApply.Name = "buttonApply";
+            this.buttonApply.Size = new System.Drawing.Size(131, 29);
+            this.buttonApply.Text = "Применить";
+            this.buttonApply.Click += new System.EventHandler(this.buttonApply_Click);
             // 
             // frmUPSConfig
             // 
             this.ClientSize = new System.Drawing.Size(720, 674);
+            this.AcceptButton = this.buttonOK;
             this.Controls.Add(this.groupBoxUps);
             this.Controls.Add(this.groupBoxShutdown);
-            this.Controls.Add(this.pictureBoxApply);
-            this.Controls.Add(this.pictureBoxOK);
+            this.Controls.Add(this.buttonApply);
+            this.Controls.Add(this.buttonOK);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -82,8 +73,6 @@ namespace garmeLin.Forms
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Настройки";
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxOK)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxApply)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using garmeLin.Properties;
 using Ups_Service;
 
 namespace garmeLin.Forms
@@ -22,13 +21,13 @@ namespace garmeLin.Forms
         static readonly string[] upsLabels = {
             "Вход AC: нижний порог защиты, В", "Вход AC: нижний порог возврата, В",
             "Вход AC: верхний порог возврата, В", "Вход AC: верхний порог защиты, В",
-            "DC: возврат после защиты по низкому, 0,1 В", "DC: возврат после сигнала о низком, 0,1 В",
+            "DC: возврат после защиты, 0,1 В", "DC: возврат после сигнала о низком, 0,1 В",
             "DC: возврат после высокого, 0,1 В", "DC: защита по низкому, 0,1 В",
             "DC: сигнал о низком, 0,1 В", "DC: защита по высокому, 0,1 В",
             "Приоритет входа (0 - сеть, 1 - DC)",
             "Сухой контакт: короткое замыкание", "Сухой контакт: перегрев", "Сухой контакт: высокое напряжение",
             "Сухой контакт: перегрузка", "Сухой контакт: неисправность инвертора", "Сухой контакт: напряжение DC",
-            "Сухой контакт: ошибка входа AC", "Нормально замкнутые контакты (биты 1-4)",
+            "Сухой контакт: ошибка входа AC", "НЗ сухие контакты (биты 1-4)",
             "RS485: адрес", "RS485: контроль четности", "RS485: скорость", "RS485: тип",
             "Время перезапуска", "Время сна", "Время пробуждения" };
         static readonly int[] upsRegisters = Parser.NominalRegisters.Concat(Parser.RS485Registers).Concat(Parser.TimeRegisters).ToArray();
@@ -160,45 +159,15 @@ namespace garmeLin.Forms
             return true;
         }
 
-        private void pictureBoxApply_Click(object sender, EventArgs e)
+        private void buttonApply_Click(object sender, EventArgs e)
         {
             apply();
         }
 
-        private void pictureBoxOK_Click(object sender, EventArgs e)
+        private void buttonOK_Click(object sender, EventArgs e)
         {
             if (apply())
                 Close();
-        }
-
-        private void pictureBoxApply_MouseEnter(object sender, EventArgs e)
-        {
-            pictureBoxApply.Image = Resources.primenit2;
-        }
-
-        private void pictureBoxApply_MouseLeave(object sender, EventArgs e)
-        {
-            pictureBoxApply.Image = Resources.primenit1;
-        }
-
-        private void pictureBoxApply_MouseDown(object sender, MouseEventArgs e)
-        {
-            pictureBoxApply.Image = Resources.primenit3;
-        }
-
-        private void pictureBoxOK_MouseEnter(object sender, EventArgs e)
-        {
-            pictureBoxOK.Image = Resources.OK2;
-        }
-
-        private void pictureBoxOK_MouseLeave(object sender, EventArgs e)
-        {
-            pictureBoxOK.Image = Resources.OK1;
-        }
-
-        private void pictureBoxOK_MouseDown(object sender, MouseEventArgs e)
-        {
-            pictureBoxOK.Image = Resources.OK3;
         }
     }
 }
