@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO.Pipes;
 using System.Threading;
@@ -26,7 +27,7 @@ namespace garmeLin
         static NamedPipeClientStream _pipe = null;
         static volatile bool _connected = false;
         static readonly object _writeLocker = new object();
-        static readonly Queue<KeyValuePair<Commands, string>> _answers = new Queue<KeyValuePair<Commands, string>>();
+        static readonly ConcurrentQueue<KeyValuePair<Commands, string>> _answers = new ConcurrentQueue<KeyValuePair<Commands, string>>();
 
         public static bool isConnected
         {
@@ -61,10 +62,7 @@ namespace garmeLin
                 string text;
                 while (Ups_Service.ServiceAdapter.ReadFrame(pipe, out cmd, out text))
                 {
-                    lock (_answers)
-                    {
-                        _answers.Enqueue(new KeyValuePair<Commands, string>((Commands)cmd, text));
-                    }
+                    _answers.Enqueue(new KeyValuePair<Commands, string>((Commands)cmd, text));
                 }
             }
             catch (Exception ex)
@@ -96,19 +94,11 @@ namespace garmeLin
 
         public static bool Read(out Commands cmd, out string text)
         {
-            lock (_answers)
-            {
-                if (_answers.Count > 0)
-                {
-                    KeyValuePair<Commands, string> answer = _answers.Dequeue();
-                    cmd = answer.Key;
-                    text = answer.Value;
-                    return true;
-                }
-            }
-            cmd = Commands.None;
-            text = null;
-            return false;
+            KeyValuePair<Commands, string> received;
+            bool got = _answers.TryDequeue(out received);
+            cmd = got ? received.Key : Commands.None;
+            text = received.Value;
+            return got;
         }
 
         public static void Close()
@@ -118,9 +108,9 @@ namespace garmeLin
             _pipe = null;
             if (pipe != null)
                 pipe.Dispose();
-            lock (_answers)
+            KeyValuePair<Commands, string> dropped;
+            while (_answers.TryDequeue(out dropped))
             {
-                _answers.Clear();
             }
         }
     }
