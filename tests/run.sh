@@ -7,7 +7,7 @@ dotnet build UpsMonitor.slnx -nologo -v quiet
 gcc -shared -fPIC -O2 -o stubs/ptyshim.so stubs/ptyshim.c -ldl
 runner="$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 set +e
-xvfb-run -a -s "-screen 0 1024x768x24" stubs/masked-dev.sh mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow 2>&1 | tee /tmp/ups-tests.out
+UPS_PORT_LINK=/run/ups-standin/tests-ttyUSB0 xvfb-run -a -s "-screen 0 1024x768x24" stubs/masked-dev.sh mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow 2>&1 | tee /tmp/ups-tests.out
 status=${PIPESTATUS[0]}
 set -e
 # the runner's summary as a plain closing line
