@@ -28,12 +28,7 @@ namespace Ups_Service
     static class Parser
     {
         public const int SettingsStart = 4096;
-        public const int StatusStart = 4198;
         public const int StatusLength = 38;
-        public const int RegPower = 4214;
-        public const int RegJournalClear = 4349;
-        public const int RegJournal = 4350;
-        public const int RegReset = 4351;
 
         public static readonly int[] OneByteRegisters = {
             4120, 4121, 4138, 4145, 4146, 4147, 4161, 4168, 4169, 4170, 4171, 4172, 4173, 4174 };
