@@ -87,6 +87,16 @@ namespace Tests
             Assert.Equal('1', init[2]);
             Assert.NotNull(_ups.Exchange(ServiceAdapter.Commands.Cmd, "JOURNAL", ServiceAdapter.Commands.CmdAns));
             Assert.NotNull(_ups.WaitForMessage(m => m.StartsWith("JOURNAL:"), 5));
+
+            // the service's end, closing, tells the agent to stop, and the agent's end keeps that
+            // for its reader after the pipe has closed; then the service listens again for the other tests
+            Ups_Service.ServiceAdapter.Close();
+            Thread.Sleep(1000);
+            ServiceAdapter.Commands got;
+            string text;
+            Assert.True(Shared.WaitFor(() => ServiceAdapter.isConnected && ServiceAdapter.Read(out got, out text) && got == ServiceAdapter.Commands.Stop, 5));
+            Ups_Service.ServiceAdapter.Init();
+            Assert.True(Shared.WaitFor(() => { ServiceAdapter.Init(); return ServiceAdapter.isConnected; }, 10));
         }
 
         [Fact]
@@ -102,6 +112,11 @@ namespace Tests
             Assert.Contains(sqliteHelper.getMessages(), m => m.msg == "ALARM:Напряжение сети не в норме");
             _ups.StandIn.StandardInput.WriteLine("mains on");
             Assert.NotNull(_ups.WaitForMessage(m => m == "RAWMODE:Y"));
+
+            _ups.StandIn.StandardInput.WriteLine("beeper off");
+            Assert.NotNull(_ups.WaitForMessage(m => m == "WARNING:Звуковая сигнализация выключена"));
+            _ups.StandIn.StandardInput.WriteLine("beeper on");
+            Assert.NotNull(_ups.WaitForMessage(m => m == "MSG:Звуковая сигнализация включена"));
         }
 
         [Fact]

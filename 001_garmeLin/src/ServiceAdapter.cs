@@ -29,9 +29,10 @@ namespace garmeLin
         static readonly object _writeLocker = new object();
         static readonly ConcurrentQueue<KeyValuePair<Commands, string>> _answers = new ConcurrentQueue<KeyValuePair<Commands, string>>();
 
+        // stays true until what arrived before the service closed (its Stop) has been read
         public static bool isConnected
         {
-            get { return _connected; }
+            get { return _connected || !_answers.IsEmpty; }
         }
 
         // connects to the service; isConnected tells whether it worked
