@@ -7,7 +7,8 @@ own state, laid out as Ups_Service.Parser reads it: settings at 4096, status at 
 at 4214, journal clear at 4349, journal at 4350, reset at 4351.
 
 The port is linked at --link (default /run/ups-standin/ttyUSB0). Lines typed on standard input
-change the state while it runs: "mains off", "mains on", "battery <volts>", "quit".
+change the state while it runs: "mains off", "mains on", "battery <volts>", "beeper off",
+"beeper on", "quit".
 """
 import argparse, os, select, struct, sys, time, tty
 
@@ -36,6 +37,7 @@ class Ups:
     def __init__(self):
         self.image = bytearray(SIZE)
         self.mains = True
+        self.beeper = True
         self.battery = 54.0
         self.output_on = True
         self.journal = []
@@ -94,7 +96,7 @@ class Ups:
     def text(self, cmd):
         if cmd == 'Q1':
             low = self.battery * 10 < self.get(DC_LOW_ALARM)
-            flags = '%d%d0%d00%d1' % (not self.mains, low, self.mode() == 'F', self.shutdown_at is not None)
+            flags = '%d%d0%d00%d%d' % (not self.mains, low, self.mode() == 'F', self.shutdown_at is not None, self.beeper)
             volts = 220.0 if self.mains else 0.0
             return '(%05.1f %05.1f %05.1f %03d %04.1f %04.1f %04.1f %s' % (
                 volts, volts, 220.0 if self.output_on else 0.0, 25 if self.output_on else 0,
@@ -191,9 +193,13 @@ def main():
                     ups.mains = False
                 elif words == ['mains', 'on']:
                     ups.mains = True
+                elif words == ['beeper', 'off']:
+                    ups.beeper = False
+                elif words == ['beeper', 'on']:
+                    ups.beeper = True
                 elif len(words) == 2 and words[0] == 'battery':
                     ups.set_battery(float(words[1]))
-                print('mains', 'on' if ups.mains else 'off', 'battery', ups.battery, 'output', 'on' if ups.output_on else 'off', flush=True)
+                print('mains', 'on' if ups.mains else 'off', 'battery', ups.battery, 'beeper', 'on' if ups.beeper else 'off', 'output', 'on' if ups.output_on else 'off', flush=True)
             if master in ready:
                 buffer += os.read(master, 4096)
                 requests, buffer = frames(buffer)
