@@ -8,20 +8,10 @@ namespace garmeLin
     public static class Log
     {
         public static string FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "garmeLin.log");
-        static readonly object _locker = new object();
 
         static void write(string msg)
         {
-            lock (_locker)
-            {
-                try
-                {
-                    File.AppendAllText(FileName, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss ") + msg + Environment.NewLine);
-                }
-                catch
-                {
-                }
-            }
+            Ups_Service.Log.append(FileName, msg);
         }
 
         public static void debugInfo(string msg)

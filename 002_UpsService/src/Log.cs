@@ -11,11 +11,17 @@ namespace Ups_Service
 
         public static void logError(string msg)
         {
+            append(FileName, msg);
+        }
+
+        // adds a dated line to a log file; the agent's log writes through it too
+        internal static void append(string fileName, string msg)
+        {
             lock (_locker)
             {
                 try
                 {
-                    File.AppendAllText(FileName, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss ") + msg + Environment.NewLine);
+                    File.AppendAllText(fileName, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss ") + msg + Environment.NewLine);
                 }
                 catch
                 {
