@@ -8,7 +8,9 @@ at 4214, journal clear at 4349, journal at 4350, reset at 4351.
 
 The port is linked at --link (default /run/ups-standin/ttyUSB0). Lines typed on standard input
 change the state while it runs: "mains off", "mains on", "battery <volts>", "beeper off",
-"beeper on", "quit".
+"beeper on", "quit", and "cut <request>": the next answer to that request (a text command such as
+F, or the register of a binary one such as 4350) goes out only in its first half, as a reply cut
+short on the line would.
 """
 import argparse, os, select, struct, sys, time, tty
 
@@ -176,7 +178,7 @@ def main():
         os.remove(args.link)
     os.symlink(os.ttyname(slave), args.link)
     print('UPS stand-in on', os.ttyname(slave), 'linked at', args.link, flush=True)
-    ups, buffer, inputs = Ups(), b'', [master, sys.stdin]
+    ups, buffer, inputs, cut = Ups(), b'', [master, sys.stdin], None
     try:
         while True:
             ready, _, _ = select.select(inputs, [], [], 0.2)
@@ -199,16 +201,23 @@ def main():
                     ups.beeper = True
                 elif len(words) == 2 and words[0] == 'battery':
                     ups.set_battery(float(words[1]))
+                elif len(words) == 2 and words[0] == 'cut':
+                    cut = words[1]
                 print('mains', 'on' if ups.mains else 'off', 'battery', ups.battery, 'beeper', 'on' if ups.beeper else 'off', 'output', 'on' if ups.output_on else 'off', flush=True)
             if master in ready:
                 buffer += os.read(master, 4096)
                 requests, buffer = frames(buffer)
                 for kind, request in requests:
                     if kind == 'bin':
-                        os.write(master, ups.binary(request))
+                        name, answer = str(struct.unpack('>H', request[2:4])[0]), ups.binary(request)
                     elif request:
                         print('text command', request, flush=True)
-                        os.write(master, (ups.text(request) + '\r').encode('ascii'))
+                        name, answer = request, (ups.text(request) + '\r').encode('ascii')
+                    else:
+                        continue
+                    if name == cut:
+                        answer, cut = answer[:len(answer) // 2], None
+                    os.write(master, answer)
     finally:
         os.remove(args.link)
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
@@ -117,6 +118,21 @@ namespace Tests
             Assert.NotNull(_ups.WaitForMessage(m => m == "WARNING:Звуковая сигнализация выключена"));
             _ups.StandIn.StandardInput.WriteLine("beeper on");
             Assert.NotNull(_ups.WaitForMessage(m => m == "MSG:Звуковая сигнализация включена"));
+
+            // a reply cut short (a text one, then the journal's) times out, and the next ones come whole
+            foreach (string request in new[] { "F", "4350" })
+            {
+                _ups.StandIn.StandardInput.WriteLine("cut " + request);
+                Thread.Sleep(500);
+                _ups.Exchange(ServiceAdapter.Commands.Req, null, ServiceAdapter.Commands.ReqAns);
+                List<string> q1 = new List<string>();
+                Shared.WaitFor(() =>
+                {
+                    q1.AddRange((_ups.Exchange(ServiceAdapter.Commands.Req, null, ServiceAdapter.Commands.ReqAns) ?? "").Split('\n').Where(m => m.StartsWith("Q1:")));
+                    return q1.Count >= 2;
+                }, 30);
+                Assert.Equal(2, q1.Take(2).Count(m => m.StartsWith("Q1:(")));
+            }
         }
 
         [Fact]

@@ -498,6 +498,9 @@ namespace Ups_Service
 
         static private bool send_command_com(Cmd command)
         {
+            // what a reply that timed out or was cut off by a closed port left buffered is dropped
+            serialOffset = 0;
+            serialBufferStr = "";
             _currentCommand = command;
             try
             {
