@@ -101,10 +101,13 @@ namespace Ups_Service
         {
             isRunning = false;
 
-            thread_req.Abort();
+            // a start that failed early left no threads
+            if (thread_req != null)
+                thread_req.Abort();
             thread_req = null;
 
-            thread_command.Abort();
+            if (thread_command != null)
+                thread_command.Abort();
             thread_command = null;
 
             if (MyComPort.IsOpen())
