@@ -174,6 +174,9 @@ namespace Tests
             Assert.Equal(ShutdownManager.state.none, ShutdownManager.getState());
 
             ShutdownManager.onUPSModeChange('I');
+            // a reading of 0 is no reading, not a flat battery
+            Assert.True(Global.parseQ1("(000.0 000.0 220.0 025 00.0 00.0 30.0 10000001"));
+            Assert.False(batteryWarning);
             Assert.True(Global.parseQ1("(000.0 000.0 220.0 025 00.0 43.0 30.0 10000001"));
             Assert.True(batteryWarning);
             Assert.True(logged("WARNING:Досрочное закрытие ОС из-за разряда батареи"));

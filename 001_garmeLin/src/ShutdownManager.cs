@@ -555,8 +555,8 @@ namespace garmeLin
             //меняется напряжение на батарее
             if (!_isInInverterMode) //не в режиме инвертора - не закрываемся
                 return;
-            // Unlike _runShutdown, this check counts a reading of 0 as below the threshold.
-            if (Global.curInfo.batteryVoltage >= 0 && Global.curInfo.batteryVoltage * 10 <= shutdown_battery_voltage) //напряжение ниже порога
+            // As in _runShutdown, a reading of 0 is not taken as low.
+            if (Global.curInfo.batteryVoltage > 0 && Global.curInfo.batteryVoltage * 10 <= shutdown_battery_voltage) //напряжение ниже порога
                 onStateChange(2); //закрытие по разряду батареи
         }
 
