@@ -1470,22 +1470,22 @@ namespace garmeLin
                         pictureBoxGear.Image = (Global.paramUpdated == 2)
                                                     ? Resources._6kn1
                                                     : Resources._6kn2;                        
+                        // The total is the count of every entry whose name starts with "ALARM:" or
+                        // "WARNING:". The counters below need the stored text to match exactly.
+                        labelTotalAlarms.Text = (sqliteHelper.getCountMessagesByNameStarts("ALARM:") + sqliteHelper.getCountMessagesByNameStarts("WARNING:")).ToString();
+
+                        labelACVoltageError.Text = sqliteHelper.getCountMessagesByName("ALARM:Напряжение сети не в норме").ToString();
+                        labelACFreqError.Text = sqliteHelper.getCountMessagesByName("ALARM:Частота напряжения сети не в норме").ToString();
+                        labelACInputError.Text = sqliteHelper.getCountMessagesByName("ALARM:Высокие искажения напряжения сети").ToString();
+                        labelLowBatteryVoltage.Text = sqliteHelper.getCountMessagesByName("ALARM:Низкое напряжение батареи").ToString();
+                        labelHighBatteryVoltage.Text = sqliteHelper.getCountMessagesByName("ALARM:Высокое напряжение батареи").ToString();
+                        labelOverload.Text = sqliteHelper.getCountMessagesByName("ALARM:Перегрузка").ToString();
+                        labelShortCircut.Text = sqliteHelper.getCountMessagesByName("ALARM:Короткое замыкание").ToString();
+                        // Two distinct alarm texts are added into a single overheating counter.
+                        labelOverHeating.Text = (sqliteHelper.getCountMessagesByName("ALARM:Перегрев") + sqliteHelper.getCountMessagesByName("ALARM:Перегрев радиатора")).ToString();
+                        labelInverterFault.Text = sqliteHelper.getCountMessagesByName("ALARM:Неисправность инвертора").ToString();
                     }
                 );
-                // The total is the count of every entry whose name starts with "ALARM:" or
-                // "WARNING:". The counters below need the stored text to match exactly.
-                labelTotalAlarms.Text = (sqliteHelper.getCountMessagesByNameStarts("ALARM:") + sqliteHelper.getCountMessagesByNameStarts("WARNING:")).ToString();
-
-                labelACVoltageError.Text = sqliteHelper.getCountMessagesByName("ALARM:Напряжение сети не в норме").ToString();
-                labelACFreqError.Text = sqliteHelper.getCountMessagesByName("ALARM:Частота напряжения сети не в норме").ToString();
-                labelACInputError.Text = sqliteHelper.getCountMessagesByName("ALARM:Высокие искажения напряжения сети").ToString();
-                labelLowBatteryVoltage.Text = sqliteHelper.getCountMessagesByName("ALARM:Низкое напряжение батареи").ToString();
-                labelHighBatteryVoltage.Text = sqliteHelper.getCountMessagesByName("ALARM:Высокое напряжение батареи").ToString();
-                labelOverload.Text = sqliteHelper.getCountMessagesByName("ALARM:Перегрузка").ToString();
-                labelShortCircut.Text = sqliteHelper.getCountMessagesByName("ALARM:Короткое замыкание").ToString();
-                // Two distinct alarm texts are added into a single overheating counter.
-                labelOverHeating.Text = (sqliteHelper.getCountMessagesByName("ALARM:Перегрев") + sqliteHelper.getCountMessagesByName("ALARM:Перегрев радиатора")).ToString();
-                labelInverterFault.Text = sqliteHelper.getCountMessagesByName("ALARM:Неисправность инвертора").ToString();
             }
             catch (Exception ex)
             {
