@@ -280,8 +280,10 @@ namespace garmeLin
                 //файл если существует
                 if (shutdown_filename != "")
                 {
-                    myProsessStart();
-                    sqliteHelper.addMessage("MSG:Запущен исполняемый файл при закрытии ОС");//вывод сообщения после запуска
+                    if (myProsessStart())
+                        sqliteHelper.addMessage("MSG:Запущен исполняемый файл при закрытии ОС");//вывод сообщения после запуска
+                    else
+                        sqliteHelper.addMessage("WARNING:Не удалось запустить исполняемый файл при закрытии ОС");
                     if (onUpdateMessages != null) 
                         onUpdateMessages();
 
