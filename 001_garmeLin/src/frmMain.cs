@@ -1025,7 +1025,8 @@ namespace garmeLin
                             err_count++;
                             // Each failed read is followed by the 100 ms pause below, so more than
                             // 300 failures in a row is about 30 seconds without an answer. Only
-                            // then is the link treated as lost and Init sent again.
+                            // then is the link treated as lost and Init sent again, and the count
+                            // starts over.
                             if (err_count > 300)
                             {
                                 //no answer from service
@@ -1034,6 +1035,7 @@ namespace garmeLin
                                     onDisconnect();
                                 }
                                 ServiceAdapter.Send(ServiceAdapter.Commands.Init);
+                                err_count = 0;
                             }
                         }
                         Thread.Sleep(100);
