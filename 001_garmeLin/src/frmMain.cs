@@ -548,6 +548,8 @@ namespace garmeLin
             }
             catch
             {
+                if (key != null)
+                    key.Close();
                 return string.Empty;
             }
 
@@ -718,13 +720,14 @@ namespace garmeLin
         /// </summary>
         private void pictureBoxExportLog_Click(object sender, EventArgs e)
         {
+            StreamWriter fs = null;
             try
             {
                 exportFileDialog.FileName = "log";                
                 exportFileDialog.Filter = "csv files (*.csv)|*.csv";
                 if (exportFileDialog.ShowDialog() == DialogResult.OK && exportFileDialog.FileName.Length > 0)
                 {
-                    StreamWriter fs = new StreamWriter(exportFileDialog.FileName, false, Encoding.GetEncoding("windows-1251"));
+                    fs = new StreamWriter(exportFileDialog.FileName, false, Encoding.GetEncoding("windows-1251"));
                     List<appMessage> listItem = sqliteHelper.getMessages();
                     int n = 1;
                     int type = 0;
@@ -789,7 +792,13 @@ namespace garmeLin
             catch
             {
                 // Any failure, including one during writing, is reported through the log with a
-                // single message.
+                // single message, once the file is closed.
+                try
+                {
+                    if (fs != null)
+                        fs.Close();
+                }
+                catch { }
                 Log.logError("Не удалось сохранить файл", true);
             }
         }
@@ -1685,7 +1694,11 @@ namespace garmeLin
                 gfx.FillRectangle(_brush, 5, 5 + 22 * i, 12, 12);
                 gfx.DrawRectangle(pen1, 4, 4 + 22 * i, 13, 13);
                 gfx.DrawLine(pen2, 5, 7 + 22 * i, 17, 7 + 22 * i);
+                _brush.Dispose();
+                pen1.Dispose();
+                pen2.Dispose();
             }
+            gfx.Dispose();
             pictureBox1.Image = bmp;
         }
         private void pictureBox1_Paint(object sender, PaintEventArgs e)
