@@ -179,12 +179,12 @@ namespace Ups_Service
                 
                 new Cmd() { 
                        isDigit = true, 
-                        bValue= DigitalProtocol.CmdGetRegister(4096, 219),
+                        bValue= DigitalProtocol.CmdGetRegister(Parser.SettingsStart, 219),
                         onResponce = new Cmd.dOnCmdResponse(onSettingReceive)
                 } ,
                 new Cmd() { 
                        isDigit = true, 
-                        bValue= DigitalProtocol.CmdGetRegister(4198, 38),
+                        bValue= DigitalProtocol.CmdGetRegister(4198, Parser.StatusLength),
                         onResponce = new Cmd.dOnCmdResponse((ca) => {
                             string status = Parser.parseStatusRegister(ca.bAnswer);
                             if (status != null)
@@ -541,7 +541,7 @@ namespace Ups_Service
             int bytesRead = sp.Read(serialBuffer, serialOffset, 1024 - serialOffset);
             // A lone byte that is not the frame start (26) and arrives with nothing buffered is
             // dropped, so the buffer only ever begins with a byte that could start a frame.
-            if (serialOffset == 0 && bytesRead == 1 && serialBuffer[0] != 26)
+            if (serialOffset == 0 && bytesRead == 1 && serialBuffer[0] != DigitalProtocol.StartByte)
                 return;
             int byteCount = bytesRead + serialOffset;
 
@@ -555,9 +555,9 @@ namespace Ups_Service
 
             // Resynchronise: everything before the first 26 in the buffer is discarded by shifting
             // the rest down to index 0; if no 26 is present the whole buffer is thrown away.
-            if (serialBuffer[0] != 26)
+            if (serialBuffer[0] != DigitalProtocol.StartByte)
             {
-                int i = Array.IndexOf(serialBuffer, (byte)26, 0, byteCount);
+                int i = Array.IndexOf(serialBuffer, DigitalProtocol.StartByte, 0, byteCount);
                 if (i >= 0)
                 {
                     for (int n = 0; n < byteCount - i; n++)
@@ -588,11 +588,11 @@ namespace Ups_Service
             // The second byte selects the header layout: 3 has a two-byte length at indexes 2-3
             // and data from index 4; 6 or 16 has the length at indexes 4-5 and data from index 6.
             // Any other value discards the buffer.
-            if (serialBuffer[1] == 3)
+            if (serialBuffer[1] == DigitalProtocol.FuncRead)
             {
                 twoWord2 = false;
             }
-            else if (serialBuffer[1] == 6 || serialBuffer[1] == 16)
+            else if (serialBuffer[1] == DigitalProtocol.FuncControl || serialBuffer[1] == DigitalProtocol.FuncWrite)
             {
                 twoWord2 = true;
             }
@@ -768,10 +768,7 @@ namespace Ups_Service
             
             int bytesCount;
             // These registers are written as one byte; all others are written as two bytes.
-            if (new  []{
-                            4120, 4121, 4138, 4145, 4146, 4147,
-                            4161, 4168, 4169, 4170, 4171, 4172, 4173, 4174
-                        }.Contains(register))
+            if (Parser.OneByteRegisters.Contains(register))
             {
                 bytesCount = 1;
             }
