@@ -584,47 +584,47 @@ namespace Ups_Service
                 }
             }
 
-            bool twoWord2 = false;
+            bool twoWord = false;
             // The second byte selects the header layout: 3 has a two-byte length at indexes 2-3
             // and data from index 4; 6 or 16 has the length at indexes 4-5 and data from index 6.
             // Any other value discards the buffer.
             if (serialBuffer[1] == DigitalProtocol.FuncRead)
             {
-                twoWord2 = false;
+                twoWord = false;
             }
             else if (serialBuffer[1] == DigitalProtocol.FuncControl || serialBuffer[1] == DigitalProtocol.FuncWrite)
             {
-                twoWord2 = true;
+                twoWord = true;
             }
             else
             {
                 serialOffset = 0;
                 return;
             }
-            int dataLength2 = 0;
-            if (twoWord2)
+            int dataLength = 0;
+            if (twoWord)
             {
                 // Length is big-endian, e.g. bytes 0x01,0x02 give 258.
-                dataLength2 = serialBuffer[4] * 256 + serialBuffer[5];
+                dataLength = serialBuffer[4] * 256 + serialBuffer[5];
             }
             else
             {
-                dataLength2 = serialBuffer[2] * 256 + serialBuffer[3];
+                dataLength = serialBuffer[2] * 256 + serialBuffer[3];
             }
-            int realDataLength2 = dataLength2;
+            int realDataLength = dataLength;
             // Total frame size adds the header plus two trailing bytes: 258 data bytes make a
             // 266-byte frame for codes 6/16 and a 264-byte frame for code 3.
-            if (twoWord2)
+            if (twoWord)
             {
-                dataLength2 += 8;
+                dataLength += 8;
             }
             else
             {
-                dataLength2 += 6;
+                dataLength += 6;
             }
             // An incomplete frame stays buffered; the offset grows by only this read's bytes so
             // nothing is counted twice.
-            if (byteCount < dataLength2)
+            if (byteCount < dataLength)
             {
                 serialOffset += bytesRead;
                 return;
@@ -634,14 +634,14 @@ namespace Ups_Service
             // cleared only after the answer is queued, so the waiting loop in do_command sees a
             // finished answer.
             CmdAnswer ca = new CmdAnswer() { cmd = _currentCommand };
-            ca.bAnswer = new byte[realDataLength2];
-            if (twoWord2)
+            ca.bAnswer = new byte[realDataLength];
+            if (twoWord)
             {
-                Array.Copy(serialBuffer, 6, ca.bAnswer, 0, realDataLength2);
+                Array.Copy(serialBuffer, 6, ca.bAnswer, 0, realDataLength);
             }
             else
             {
-                Array.Copy(serialBuffer, 4, ca.bAnswer, 0, realDataLength2);
+                Array.Copy(serialBuffer, 4, ca.bAnswer, 0, realDataLength);
             }
 
             lock (qCmdAnswers)
