@@ -188,7 +188,7 @@ namespace garmeLin
                 return; //DC_Input - основной источник, по любым режимам не срабатывать
 
             //mode = 0 - сброс, mode=1- Battery,mode=2 - режим разряда батарей
-            if (newState == 1 && shutdown_aftertime && _modeState == 0) // закрывать ОС после
+            if (newState == Commands.Timer && shutdown_aftertime && _modeState == 0) // закрывать ОС после
             {
 
                 _modeState = 1; //включить режим 
@@ -270,7 +270,7 @@ namespace garmeLin
                     setState(state.prewaiting);
                     // The millisecond product must fit in int, so shutdown_time has to stay below
                     // 2147483 s.
-                    Thread.Sleep((int)(shutdown_time*1000)); //ждем шатдаун тайм (сек переводим в милисек)
+                    Thread.Sleep(shutdown_time*1000); //ждем шатдаун тайм (сек переводим в милисек)
                     // Any cancel or restart changes _state during the sleep. Re-checking it after
                     // each wait is what stops the sequence.
                     if (_state != state.prewaiting)
@@ -463,7 +463,7 @@ namespace garmeLin
                 if (Global.curInfo.batteryVoltage > 0 && Global.curInfo.batteryVoltage*10 <= shutdown_battery_voltage)
                     onStateChange(2); //напряжение ниже порога - закрытие по разряду батареи
                 else
-                    onStateChange(1); //блэктаут переходим на таймер
+                    onStateChange(Commands.Timer); //блэктаут переходим на таймер
             }
         }
 
@@ -501,7 +501,7 @@ namespace garmeLin
             if (Global.curInfo.batteryVoltage > 0 && Global.curInfo.batteryVoltage * 10 <= shutdown_battery_voltage)
                 onStateChange(2); //напряжение ниже порога - закрытие по разряду батареи
             else
-                onStateChange(1);//запустить поток закрытия
+                onStateChange(Commands.Timer);//запустить поток закрытия
         }
         
         /// <summary>
