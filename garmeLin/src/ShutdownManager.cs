@@ -302,17 +302,17 @@ namespace garmeLin
                     if (onUpdateMessages != null)
                         onUpdateMessages();
 
-                    string uid;
+                    string command;
                     // Examples: 5 gives "S.5R0000", 20 gives "S02R0000" and 150 gives "S15R0000".
                     // The last two branches divide by 10, so the last digit is dropped.
                     if (shutdown_ups_time < 10)
-                        uid = string.Format("S.{0}R0000", shutdown_ups_time);
+                        command = string.Format("S.{0}R0000", shutdown_ups_time);
                     else if (shutdown_ups_time < 100)
-                        uid = string.Format("S0{0}R0000", shutdown_ups_time/10);
+                        command = string.Format("S0{0}R0000", shutdown_ups_time/10);
                     else
-                        uid = string.Format("S{0}R0000", shutdown_ups_time/10);
+                        command = string.Format("S{0}R0000", shutdown_ups_time/10);
                     
-                    Global.sendCommand(uid, null); //выключить питание через shutdown_ups_time
+                    Global.sendCommand(command, null); //выключить питание через shutdown_ups_time
                 }
                 sqliteHelper.addMessage("MSG:Работа ОС завершена");
                 if (onUpdateMessages != null)
