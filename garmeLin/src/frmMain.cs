@@ -97,7 +97,7 @@ namespace garmeLin
                 _receiveThread = new Thread(this.ReceiveThreadFunction);
                 _receiveThread.IsBackground = true;
                 _receiveThread.Start();
-                setVisualMode((uint)0);
+                setVisualMode(0);
                 ResetData();
                 this.WindowState = FormWindowState.Normal;
                 // Attached last, after ResetData, so the first update sees reset values.
@@ -106,7 +106,7 @@ namespace garmeLin
             catch (Exception ex)
             {
                 Log.debugInfo("App.Main - " + ex.ToString());
-                Log.logError("Ошибка старта программы: " + ex.Message.ToString(), false);
+                Log.logError("Ошибка старта программы: " + ex.Message, false);
                 Application.Exit();
             }
         }
@@ -210,7 +210,6 @@ namespace garmeLin
 		private void LoadFont()
         {
             string ourFont = "garmeLin.digifaw.ttf";
-            string[] resources = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceNames();
 
             // create the IO Stream that contains the byte data of the font   
             Stream resFont = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(ourFont);
@@ -458,7 +457,7 @@ namespace garmeLin
             catch (Exception ex)
             {
                 Log.debugInfo("App.Manual - " + ex.ToString());
-                Log.logError("Ошибка открытия файла справки: " + ex.Message.ToString());
+                Log.logError("Ошибка открытия файла справки: " + ex.Message);
             }
         }
 
@@ -782,7 +781,7 @@ namespace garmeLin
                                 continue;
                         }
                         logDateTime =  DateTime.FromFileTime(amsg.pubDate);
-                        fs.WriteLine(n.ToString()+";"+type.ToString()+";"+str.ToString()+";"+
+                        fs.WriteLine(n.ToString()+";"+type.ToString()+";"+str+";"+
                             logDateTime.ToString("yyyy.MM.dd")+";"+logDateTime.ToString("HH:mm:ss"));                        
                         n++;                                    
                     }
@@ -1379,7 +1378,7 @@ namespace garmeLin
             {
                 Log.debugInfo("App.parserMSG - " + ex.ToString());
                 Log.logError(
-                    String.Format("Ошибка обработки данных \"{0}\": {1}", msg, ex.Message.ToString()),
+                    String.Format("Ошибка обработки данных \"{0}\": {1}", msg, ex.Message),
                     false);
             }               
         }
@@ -1424,7 +1423,7 @@ namespace garmeLin
                 default:
                     this.setControlsWorkMode("Режим: неизвестен");
                     s = "Неизвестен";
-                    setVisualMode((uint)0);
+                    setVisualMode(0);
                     break;
 
             }
@@ -1501,7 +1500,7 @@ namespace garmeLin
             catch (Exception ex)
             {
                 Log.debugInfo("App.updateData - " + ex.ToString());
-                Log.logError("Ошибка обновления данных: " + ex.Message.ToString());
+                Log.logError("Ошибка обновления данных: " + ex.Message);
             }
         }
 
@@ -1649,7 +1648,7 @@ namespace garmeLin
             catch (Exception ex)
             {
                 Log.debugInfo("App.updateMessages - " + ex.ToString());
-                Log.logError("Ошибка чтения журнала событий: " + ex.Message.ToString());
+                Log.logError("Ошибка чтения журнала событий: " + ex.Message);
             }
         }
                 
@@ -1682,7 +1681,7 @@ namespace garmeLin
         void initPictureBoxTools(Graphics srcGraphics)
         {
             Bitmap bmp = new Bitmap(pictureBox1.Width, pictureBox1.Height, srcGraphics);
-            Graphics gfx = Graphics.FromImage((Image)bmp);
+            Graphics gfx = Graphics.FromImage(bmp);
             for (int i = 0; i < 10; i++)
             {
                 int yClr = 220 - 22 * i;
