@@ -538,7 +538,7 @@ namespace Ups_Service
                 return;
             // Reads at most the free space left in the 1024-byte buffer, so a partial frame from
             // an earlier event is kept and appended to rather than overwritten.
-            int bytesRead = sp.Read(serialBuffer, serialOffset, 1024 - serialOffset);
+            int bytesRead = sp.Read(serialBuffer, serialOffset, serialBuffer.Length - serialOffset);
             // A lone byte that is not the frame start (26) and arrives with nothing buffered is
             // dropped, so the buffer only ever begins with a byte that could start a frame.
             if (serialOffset == 0 && bytesRead == 1 && serialBuffer[0] != DigitalProtocol.StartByte)

@@ -12,8 +12,7 @@ namespace Ups_Service
 	{
 		/// <summary>
 		/// Indices 0..69 hold texts for a condition appearing, and 70..131 texts for it clearing.
-		/// The clearing text sits 70 places later, e.g. 7 and 77, 61 and 131. The size 132 must
-		/// match the bounds in replaceWarningsFromFile and getWarning.
+		/// The clearing text sits 70 places later, e.g. 7 and 77, 61 and 131.
 		/// </summary>
 		static string[] warnings = new string[132];
 		/// <summary>
@@ -274,7 +273,7 @@ namespace Ups_Service
 								// swallowed. An index outside 0..131 is skipped silently. A later
 								// line for the same index wins, and <5> <""> blanks entry 5.
 								int i = int.Parse(num);
-								if ((i >= 0) && (i < 132))
+								if ((i >= 0) && (i < warnings.Length))
 									warnings[i] = mess;
 
 							}
@@ -343,7 +342,7 @@ namespace Ups_Service
 		{
 			// Out-of-range codes give "". Unused slots in range also give "", so "" means there is
 			// no text to show.
-			if( code >= 0 && code <= 131 )
+			if( code >= 0 && code < warnings.Length )
 				return warnings[code];
 			return "";
 		}
